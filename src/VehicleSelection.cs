@@ -411,19 +411,19 @@ public class VehicleSelection : MonoBehaviour
 
 	public void Okay()
 	{
-		if (count == 1) {
+		if (typeVehicleParent [0].activeSelf && count == 1) {
 			PlayerPrefs.SetInt ("car1", 1);
 			PlayerPrefs.SetInt ("xp", PlayerPrefs.GetInt ("xp") - 8000);
 			unlockDailogue.SetActive (false);
-		} else if (count == 2) {
+		} else if (typeVehicleParent [0].activeSelf && count == 2) {
 			PlayerPrefs.SetInt ("car2", 1);
 			PlayerPrefs.SetInt ("xp", PlayerPrefs.GetInt ("xp") - 9000);
 			unlockDailogue.SetActive (false);
-		} else if (count == 3) {
+		} else if (typeVehicleParent [0].activeSelf && count == 3) {
 			PlayerPrefs.SetInt ("car3", 1);
 			PlayerPrefs.SetInt ("xp", PlayerPrefs.GetInt ("xp") - 9500);
 			unlockDailogue.SetActive (false);
-		} else if (count == 4) {
+		} else if (typeVehicleParent [0].activeSelf && count == 4) {
 			PlayerPrefs.SetInt ("car4", 1);
 			PlayerPrefs.SetInt ("xp", PlayerPrefs.GetInt ("xp") - 12000);
 			unlockDailogue.SetActive (false);
@@ -442,7 +442,7 @@ public class VehicleSelection : MonoBehaviour
 	public void UnlockButton()
 	{
 		ad.PlayOneShot(ad.clip);
-		if (count == 1) {
+		if (typeVehicleParent [0].activeSelf && count == 1) {
 			
 			if (PlayerPrefs.GetInt ("car1") == 0) {
 				if (PlayerPrefs.GetInt ("xp") > 8000) {
@@ -451,7 +451,7 @@ public class VehicleSelection : MonoBehaviour
 					InsufficientXPDailogue.SetActive (true);
 				} 
 			}
-		} else if (count == 2) {
+		} else if (typeVehicleParent [0].activeSelf && count == 2) {
 			if (PlayerPrefs.GetInt ("car2") == 0) {
 				if (PlayerPrefs.GetInt ("xp") > 9000) {
 					unlockDailogue.SetActive (true);
@@ -459,7 +459,7 @@ public class VehicleSelection : MonoBehaviour
 					InsufficientXPDailogue.SetActive (true);
 				}
 			}
-		} else if (count == 3) {
+		} else if (typeVehicleParent [0].activeSelf && count == 3) {
 			if (PlayerPrefs.GetInt ("car3") == 0) {
 				if (PlayerPrefs.GetInt ("xp") > 9500) {
 					unlockDailogue.SetActive (true);
@@ -467,7 +467,7 @@ public class VehicleSelection : MonoBehaviour
 					InsufficientXPDailogue.SetActive (true);
 				}
 			}
-		} else if (count == 4) {
+		} else if (typeVehicleParent [0].activeSelf && count == 4) {
 			if (PlayerPrefs.GetInt ("car4") == 0) {
 				if (PlayerPrefs.GetInt ("xp") > 12000) {
 					unlockDailogue.SetActive (true);
