@@ -45,7 +45,7 @@ public static class Program
 			for (var frames = Math.Round(value * 30); frames > 0; frames--)
 				Application.RunFrame(1 / 30f);
 			return;
-		case "click" when arg != null:
+		case "click" when arg != null && GameObject.Find(arg):
 			GameObject.Find(scripts[Application.loadedLevel]).SendMessage(arg);
 			break;
 		case "drive" when number && car:
@@ -137,7 +137,7 @@ public static class Program
 			splash.AddComponent<MainMenu>();
 			Audio(splash);
 			Set(Make("Logo").AddComponent<TimedObjectDestructor>(), "m_TimeOut", 2f);
-			var play = Make("Play", splash, false);
+			var play = Buttons(Make("Play", splash, false), "PlayBtn");
 			splash.AddComponent<TimedObjectActivator>().entries.entries = new[] {
 				new TimedObjectActivator.Entry { target = play, action = TimedObjectActivator.Action.Activate, delay = 2 } };
 			break;

@@ -8,6 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays the example from a fresh install: splash first, commands as a player types them.
+// The constructor's Play leaves the last test's scene before time and preferences are reset.
 public class GameTests
 {
 	const string Menu = "wait 2\nclick PlayBtn";
@@ -18,9 +19,10 @@ public class GameTests
 
 	public GameTests()
 	{
+		Console.SetError(TextWriter.Null);
+		Play();
 		Time.timeScale = 1;
 		PlayerPrefs.DeleteAll();
-		Console.SetError(TextWriter.Null);
 	}
 
 	// What the game printed: [0] up to the first show, then each show and what follows it.
@@ -325,7 +327,7 @@ public class GameTests
 	[Fact]
 	public void WrongWayFailsAndRestartRunsAgain()
 	{
-		var s = Play(Career, "enter WrongWay", "show", "wait 1", "show", "click Restart", "wait 1", "show", "click MainMenu", "show");
+		var s = Play(Career, "enter WrongWay", "show", "wait 1", "show", "click Restart", "wait 1", "show", "enter WrongWay", "click MainMenu", "show");
 		Assert.True(Has(s[1], "LevelFailDialog"));
 		Assert.Contains("Comment \"Wrong Way !\"", s[1]);
 		Assert.Contains("Time \"00:01\"", s[2]);
