@@ -8,7 +8,6 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays the example from a fresh install: splash first, commands as a player types them.
-// The constructor's Play leaves the last test's scene before time and preferences are reset.
 public class GameTests
 {
 	const string Menu = "wait 2\nclick PlayBtn";
@@ -20,18 +19,21 @@ public class GameTests
 	public GameTests()
 	{
 		Console.SetError(TextWriter.Null);
-		Play();
-		Time.timeScale = 1;
 		PlayerPrefs.DeleteAll();
 	}
 
-	// What the game printed: [0] up to the first show, then each show and what follows it.
+	// Starts the game anew and plays the commands. Returns what it printed: [0] up to the first
+	// show, then each show and what follows it.
 	static string[] Play(params string[] commands)
 	{
 		var screen = new StringWriter();
-		Console.SetIn(new StringReader(string.Join("\n", commands)));
 		Console.SetOut(screen);
+		Console.SetIn(new StringReader(""));
 		Program.Main();
+		Time.timeScale = 1;
+		Console.SetIn(new StringReader(string.Join("\n", commands)));
+		Program.Main();
+		Assert.DoesNotContain("error:", screen.ToString());
 		return screen.ToString().Split("scene ");
 	}
 
