@@ -161,13 +161,18 @@ namespace UnityEngine
 		public static void SetInt(string key, int value)
 		{
 			Prefs[key] = value;
-			File.WriteAllLines(FileName, Prefs.Select(p => p.Key + "=" + p.Value));
+			Save();
 		}
 
 		public static void DeleteAll()
 		{
 			Prefs.Clear();
-			File.WriteAllLines(FileName, new string[0]);
+			Save();
+		}
+
+		static void Save()
+		{
+			File.WriteAllLines(FileName, Prefs.Select(p => p.Key + "=" + p.Value));
 		}
 	}
 }
