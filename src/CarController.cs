@@ -109,7 +109,7 @@ public class CarController : MonoBehaviour
 			if (Number == 2)
 			{
 				leftIndicator.GetComponent<Light> ().intensity = 1.5f;
-				gp.leftInd.color = new Color(125, 255, 0, 255);
+				gp.leftInd.color = new Color(125 / 255f, 1, 0, 1);
 				StartCoroutine(waitforblue());
 
 			}
@@ -121,7 +121,7 @@ public class CarController : MonoBehaviour
 			if (Number == 1)
 			{
 				RightIndicator.GetComponent<Light> ().intensity = 1.5f;
-				gp.rightInd.color = new Color(125, 255, 0, 255);
+				gp.rightInd.color = new Color(125 / 255f, 1, 0, 1);
 				StartCoroutine(waitforred());
 			}
 			if (Number == 2)
@@ -174,7 +174,7 @@ public class CarController : MonoBehaviour
         }
         Timer();
         // Test levels fail once three mistakes have been counted.
-        if(gp._testLevel && mistakeCount == 3)
+        if(gp._testLevel && mistakeCount >= 3 && !gp.levelFaildailogue.activeSelf)
         {
             gp.LevelFail();
         }

@@ -372,6 +372,7 @@ public class GamePlay : MonoBehaviour
 	{
 		loading.SetActive(true);
 		Application.LoadLevel(1); // 1 is the id of mainMenuScene
+		Time.timeScale = 1f;
 	}
 
 	/// <summary>
@@ -410,6 +411,7 @@ public class GamePlay : MonoBehaviour
 	{
 		loading.SetActive (true);
 		Application.LoadLevel (3); 
+		Time.timeScale = 1f;
 	}
 
 

@@ -445,7 +445,7 @@ public class VehicleSelection : MonoBehaviour
 		if (typeVehicleParent [0].activeSelf && count == 1) {
 			
 			if (PlayerPrefs.GetInt ("car1") == 0) {
-				if (PlayerPrefs.GetInt ("xp") > 8000) {
+				if (PlayerPrefs.GetInt ("xp") >= 8000) {
 					unlockDailogue.SetActive (true);
 				} else {
 					InsufficientXPDailogue.SetActive (true);
@@ -453,7 +453,7 @@ public class VehicleSelection : MonoBehaviour
 			}
 		} else if (typeVehicleParent [0].activeSelf && count == 2) {
 			if (PlayerPrefs.GetInt ("car2") == 0) {
-				if (PlayerPrefs.GetInt ("xp") > 9000) {
+				if (PlayerPrefs.GetInt ("xp") >= 9000) {
 					unlockDailogue.SetActive (true);
 				} else {
 					InsufficientXPDailogue.SetActive (true);
@@ -461,7 +461,7 @@ public class VehicleSelection : MonoBehaviour
 			}
 		} else if (typeVehicleParent [0].activeSelf && count == 3) {
 			if (PlayerPrefs.GetInt ("car3") == 0) {
-				if (PlayerPrefs.GetInt ("xp") > 9500) {
+				if (PlayerPrefs.GetInt ("xp") >= 9500) {
 					unlockDailogue.SetActive (true);
 				} else {
 					InsufficientXPDailogue.SetActive (true);
@@ -469,7 +469,7 @@ public class VehicleSelection : MonoBehaviour
 			}
 		} else if (typeVehicleParent [0].activeSelf && count == 4) {
 			if (PlayerPrefs.GetInt ("car4") == 0) {
-				if (PlayerPrefs.GetInt ("xp") > 12000) {
+				if (PlayerPrefs.GetInt ("xp") >= 12000) {
 					unlockDailogue.SetActive (true);
 				} else {
 					InsufficientXPDailogue.SetActive (true);
@@ -477,7 +477,7 @@ public class VehicleSelection : MonoBehaviour
 			}
 		} else if (typeVehicleParent [1].activeSelf) {
 			if (PlayerPrefs.GetInt ("car5") == 0) {
-				if (PlayerPrefs.GetInt ("xp") > 20000) {
+				if (PlayerPrefs.GetInt ("xp") >= 20000) {
 					unlockDailogue.SetActive (true);
 				} else {
 					InsufficientXPDailogue.SetActive (true);
@@ -485,7 +485,7 @@ public class VehicleSelection : MonoBehaviour
 			}
 		} else if (typeVehicleParent [2].activeSelf) {
 			if (PlayerPrefs.GetInt ("car6") == 0) {
-				if (PlayerPrefs.GetInt ("xp") > 18000) {
+				if (PlayerPrefs.GetInt ("xp") >= 18000) {
 					unlockDailogue.SetActive (true);
 				} else {
 					InsufficientXPDailogue.SetActive (true);

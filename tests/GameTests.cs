@@ -131,18 +131,18 @@ public class GameTests
 	[Fact]
 	public void UnlockTakesThePriceAndOpensTheCar()
 	{
-		PlayerPrefs.SetInt("xp", 8001);
+		PlayerPrefs.SetInt("xp", 8000);
 		var s = Play(Garage, "click RightButton", "click UnlockButton", "show", "click Okay", "show");
 		Assert.True(Has(s[1], "Unlock") && !Has(s[1], "InsufficientXP"));
 		Assert.True(!Has(s[2], "Unlock") && !Has(s[2], "Lock1") && Has(s[2], "SelectButton"));
 		Assert.Contains(" car1=1", s[2]);
-		Assert.Contains(" xp=1\n", s[2]);
+		Assert.Contains(" xp=0\n", s[2]);
 	}
 
 	[Fact]
-	public void XpEqualToThePriceIsNotEnoughAndCancelCloses()
+	public void XpBelowThePriceIsNotEnoughAndCancelCloses()
 	{
-		PlayerPrefs.SetInt("xp", 8000);
+		PlayerPrefs.SetInt("xp", 7999);
 		var s = Play(Garage, "click RightButton", "click UnlockButton", "show", "click CancelButton", "show");
 		Assert.True(Has(s[1], "InsufficientXP") && !Has(s[1], "Unlock"));
 		Assert.False(Has(s[2], "InsufficientXP"));
@@ -217,7 +217,7 @@ public class GameTests
 		Assert.Contains("LeftLamp light 0\n", s[1]);
 		Assert.Contains("LeftInd color (255, 255, 255, 255)", s[1]);
 		Assert.Contains("LeftLamp light 1.5", s[2]);
-		Assert.Contains("LeftInd color (125, 255, 0, 255)", s[2]);
+		Assert.Contains("LeftInd color (0.49, 1, 0, 1)", s[2]);
 		Assert.Contains("LeftLamp light 0\n", s[3]);
 		Assert.Contains("HornAudio audio on", s[4]);
 		Assert.Contains("Main Camera camera off", s[4]);
