@@ -38,17 +38,17 @@ namespace UnityStandardAssets.Utility
 			}
 			float wantedRotationAngle = target.eulerAngles.y;
 			float wantedHeight = target.position.y + height;
-			float currentRotationAngle = base.transform.eulerAngles.y;
-			float currentHeight = base.transform.position.y;
+			float currentRotationAngle = transform.eulerAngles.y;
+			float currentHeight = transform.position.y;
 			// LerpAngle takes the short way round, so going from 350° to 10° passes through 0°.
 			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 			Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
-			base.transform.position = target.position;
+			transform.position = target.position;
 			// With yaw 90° and distance 10, the camera sits 10 units along -x from the target.
-			base.transform.position -= currentRotation * Vector3.forward * distance;
-			base.transform.position = new Vector3(base.transform.position.x, currentHeight, base.transform.position.z);
-			base.transform.LookAt(target);
+			transform.position -= currentRotation * Vector3.forward * distance;
+			transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
+			transform.LookAt(target);
 		}
 	}
 }

@@ -24,9 +24,9 @@ namespace UnityStandardAssets.Utility
 			// Detached children become root objects and outlive this destroy.
 			if (m_DetachChildren)
 			{
-				base.transform.DetachChildren();
+				transform.DetachChildren();
 			}
-			UnityEngine.Object.DestroyObject(base.gameObject);
+			DestroyObject(gameObject);
 		}
 	}
 }
