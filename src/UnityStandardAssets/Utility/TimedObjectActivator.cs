@@ -39,8 +39,7 @@ namespace UnityStandardAssets.Utility
 
 		private void Awake()
 		{
-			Entry[] entries = this.entries.entries;
-			foreach (Entry entry in entries)
+			foreach (Entry entry in entries.entries)
 			{
 				// Call has no case here, so Call entries do nothing.
 				switch (entry.action)
@@ -54,7 +53,7 @@ namespace UnityStandardAssets.Utility
 				// The delayed destroy is kept by the engine rather than a coroutine, so it still
 				// happens if this object is deactivated and its coroutines stop.
 				case Action.Destroy:
-					UnityEngine.Object.Destroy(entry.target, entry.delay);
+					Destroy(entry.target, entry.delay);
 					break;
 				case Action.ReloadLevel:
 					StartCoroutine(ReloadLevel(entry));
@@ -66,13 +65,13 @@ namespace UnityStandardAssets.Utility
 		private IEnumerator Activate(Entry entry)
 		{
 			yield return new WaitForSeconds(entry.delay);
-			entry.target.SetActive(value: true);
+			entry.target.SetActive(true);
 		}
 
 		private IEnumerator Deactivate(Entry entry)
 		{
 			yield return new WaitForSeconds(entry.delay);
-			entry.target.SetActive(value: false);
+			entry.target.SetActive(false);
 		}
 
 		private IEnumerator ReloadLevel(Entry entry)
